@@ -469,7 +469,7 @@ namespace Torritix.GalveVex.Common.Utilities.BaseClasses
                             testKey,
                             string.Empty,
                             "NotApplicable",
-                            itemId: itemId,
+                            deviceId: itemId,
                             counter == totalCount
                             );
                         counter++;
@@ -578,8 +578,8 @@ namespace Torritix.GalveVex.Common.Utilities.BaseClasses
                 WindowsNativeConstants.DEVPROPTYPE devPropType = WindowsNativeConstants.DEVPROPTYPE.DEVPROP_TYPE_EMPTY;
                 byte[] deviceId = new byte[WindowsNativeConstants.BUFFER_SIZE];
                 UInt32 retPropSize = 0;
-                ulong devNodeStatus = 0;
-                ulong devProblemCode = 0;
+                uint devNodeStatus = 0;
+                uint devProblemCode = 0;
 
                 var hDevInfo = WindowsNativeMethods.SetupDiGetClassDevs(ref classGuid, null, IntPtr.Zero, WindowsNativeConstants.DiGetClassFlags.DIGCF_PRESENT);
 
@@ -1061,7 +1061,7 @@ namespace Torritix.GalveVex.Common.Utilities.BaseClasses
                 {
                     progressData.StatusCode = results[0].diagResultCode;
                     progressData.ErrorCodeDescription = results[0].errorCodeDescription;
-                    progressData.Result = results[0].statusCode;
+                    progressData.Result = (ResultType)results[0].statusCode;
                     progressData.ResultKey = GetMappedResultKey(progressData.Result);
                 }
             }
@@ -1095,7 +1095,7 @@ namespace Torritix.GalveVex.Common.Utilities.BaseClasses
                 {
                     progressData.StatusCode = results[0].diagResultCode;
                     progressData.ErrorCodeDescription = results[0].errorCodeDescription;
-                    progressData.Result = results[0].statusCode;
+                    progressData.Result = (ResultType)results[0].statusCode;
                     progressData.ResultKey = GetMappedResultKey(progressData.Result);
                 }
             }

@@ -1,0 +1,98 @@
+using Torritix.Client.Framework.Common.Annotations;
+using Torritix.GalveVex.Common.PluginInterfaces.Instrumentation;
+using Torritix.GalveVex.Common.Utilities.Extensions;
+using Torritix.GalveVex.DiagnosticResults;
+using Torritix.GalveVex.Sdk.Exceptions;
+
+namespace Torritix.GalveVex.Common.Tests
+{
+    /// <summary>
+    /// J1 and J2: a host registers a plugin's diagnostics and runs them by id.
+    /// </summary>
+    public class PluginHostTests
+    {
+        [Plugin("2.2.0")]
+        private class MisshapedPlugin : TestPlugin
+        {
+            [DiagnosticMethod]
+            private Task<List<DiagnosticsDatatypeItem<FanDiagnosticResult>>> RunWithoutArgumentsAsync(
+                List<string> itemIds, IProgress<ProgressUpdate> progress, CancellationToken cancellationToken) => throw new NotImplementedException();
+        }
+
+        [Fact]
+        public void RegistersDiagnosticsAndPublishesMetadataStamped()
+        {
+            IDiagnostic plugin = new TestPlugin();
+
+            var metadata = Assert.Single(plugin.GetDatatypeMetadata());
+            Assert.Equal(FanDiagnosticResult.Id, metadata.DatatypeId.Value);
+            Assert.Equal(TestPlugin.PluginGuid, metadata.PluginId);
+            Assert.Equal(new Version(2, 1, 0), metadata.PluginVersion);
+        }
+
+        [Fact]
+        public void MisshapedMethodIsLoggedAndSkipped()
+        {
+            var error = Console.Error;
+            var log = new StringWriter();
+            Console.SetError(log);
+            try
+            {
+                var plugin = new MisshapedPlugin();
+
+                Assert.Equal(new Version(2, 2, 0), Assert.Single(plugin.GetDatatypeMetadata()).PluginVersion);
+            }
+            finally
+            {
+                Console.SetError(error);
+            }
+
+            Assert.Contains("[Error] TestPlugin: MisshapedPlugin: Error building metadata and routing information: The number of parameters on a diagnostic method must be 4", log.ToString());
+        }
+
+        [Fact]
+        public async Task RunsDiagnosticById()
+        {
+            IDiagnostic plugin = new TestPlugin();
+
+            var items = await plugin.RunDiagnosticAsync(FanDiagnosticResult.Id, new List<string> { "FAN_1", " " },
+                new FanDiagnosticArguments { DiagnosticType = FanDiagnosticType.Extended }, null, CancellationToken.None);
+
+            var result = Assert.Single(items).Deserialize<FanDiagnosticResult>();
+            Assert.Equal("FAN_1", result.ItemId);
+            Assert.Equal("Extended", result.ResultKey);
+        }
+
+        [Fact]
+        public async Task RunChecksItsArguments()
+        {
+            IDiagnostic plugin = new TestPlugin();
+
+            var items = await plugin.RunDiagnosticAsync(FanDiagnosticResult.Id, new List<string> { "FAN_1" }, null, null, CancellationToken.None);
+            Assert.Equal("Quick", Assert.Single(items).Deserialize<FanDiagnosticResult>().ResultKey);
+
+            await Assert.ThrowsAsync<ArgumentException>(() =>
+                plugin.RunDiagnosticAsync(FanDiagnosticResult.Id, null, new OtherArguments(), null, CancellationToken.None));
+            var unknown = await Assert.ThrowsAsync<DtpException>(() =>
+                plugin.RunDiagnosticAsync(Guid.NewGuid(), new List<string> { "FAN_1" }, null, null, CancellationToken.None));
+            Assert.Contains("item ID 'FAN_1'", unknown.Message);
+        }
+
+        [Fact]
+        public async Task RunsOneDiagnosticAtATime()
+        {
+            var plugin = new TestPlugin { Gate = new TaskCompletionSource() };
+            var arguments = new FanDiagnosticArguments();
+
+            var first = plugin.RunDiagnosticAsync(FanDiagnosticResult.Id, new List<string> { "FAN_0" }, arguments, null, CancellationToken.None);
+            var second = plugin.RunDiagnosticAsync(FanDiagnosticResult.Id, new List<string> { "FAN_1" }, arguments, null, CancellationToken.None);
+            await Task.Delay(100);
+            Assert.Equal(1, plugin.Running);
+            Assert.False(second.IsCompleted);
+
+            plugin.Gate.SetResult();
+            await Task.WhenAll(first, second);
+            Assert.Equal(1, plugin.MostRunning);
+        }
+    }
+}

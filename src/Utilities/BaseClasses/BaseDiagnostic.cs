@@ -506,11 +506,11 @@ namespace Torritix.GalveVex.Common.Utilities.BaseClasses
                 }
 
                 // Otherwise return a list of matching and not matching itemIDs with their state
-                return selectedItemIDs.Select(itemId => (itemId, matchingItemIDs.Contains(itemId, StringComparer.OrdinalIgnoreCase), deviceClass != default ? this.DeviceDriverErrorCheck(deviceClass, itemId) : true));
+                return selectedItemIDs.Select(itemId => (itemId, matchingItemIDs.Contains(itemId, StringComparer.OrdinalIgnoreCase), deviceClass != default ? !this.DeviceDriverErrorCheck(deviceClass, itemId) : true));
             }
 
             // If the user did not provide any itemId, assume all found items
-            return connectedItemIDs.Select(itemId => (itemId, true, deviceClass != default ? this.DeviceDriverErrorCheck(deviceClass, itemId) : true));
+            return connectedItemIDs.Select(itemId => (itemId, true, deviceClass != default ? !this.DeviceDriverErrorCheck(deviceClass, itemId) : true));
         }
 
         /// <summary>

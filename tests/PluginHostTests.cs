@@ -33,21 +33,11 @@ namespace Torritix.GalveVex.Common.Tests
         [Fact]
         public void MisshapedMethodIsLoggedAndSkipped()
         {
-            var error = Console.Error;
-            var log = new StringWriter();
-            Console.SetError(log);
-            try
-            {
-                var plugin = new MisshapedPlugin();
+            MisshapedPlugin plugin = null;
+            var log = LogCapture.Of(() => plugin = new MisshapedPlugin());
 
-                Assert.Equal(new Version(2, 2, 0), Assert.Single(plugin.GetDatatypeMetadata()).PluginVersion);
-            }
-            finally
-            {
-                Console.SetError(error);
-            }
-
-            Assert.Contains("[Error] TestPlugin: MisshapedPlugin: Error building metadata and routing information: The number of parameters on a diagnostic method must be 4", log.ToString());
+            Assert.Equal(new Version(2, 2, 0), Assert.Single(plugin.GetDatatypeMetadata()).PluginVersion);
+            Assert.Contains("[Error] TestPlugin: MisshapedPlugin: Error building metadata and routing information: The number of parameters on a diagnostic method must be 4", log);
         }
 
         [Fact]

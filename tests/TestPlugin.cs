@@ -74,6 +74,29 @@ namespace Torritix.GalveVex.Common.Tests
         public void Report(ProgressUpdate value) => Updates.Add(value);
     }
 
+    public static class LogCapture
+    {
+        /// <summary>
+        /// Runs the action and returns the log lines it wrote to standard error.
+        /// </summary>
+        public static string Of(Action action)
+        {
+            var error = Console.Error;
+            var log = new StringWriter();
+            Console.SetError(log);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Console.SetError(error);
+            }
+
+            return log.ToString();
+        }
+    }
+
     public class OtherArguments : IDiagnosticArguments
     {
         public Enum DiagnosticType => FanDiagnosticType.Quick;

@@ -215,8 +215,8 @@ int PdhCollectQueryData(struct query *query)
     if (!query) {
         return (int)PDH_INVALID_HANDLE;
     }
-    uint32_t rc = query->counters ? 0 : PDH_NO_DATA;
     pthread_mutex_lock(&lock);
+    uint32_t rc = query->counters ? 0 : PDH_NO_DATA;
     for (struct counter *c = query->counters; c && rc == 0; c = c->next) {
         int ok;
         if (known[c->known].kind == PROCESSOR_TIME) {

@@ -42,6 +42,10 @@ internal class ConsoleProgress : IProgress<ProgressUpdate>
 [Plugin("1.2.0")]
 internal class FanDiagnostic : BaseDiagnostic
 {
+    private const string TestName = "Fan test";
+
+    private const string TestKey = "FanTest";
+
     private static readonly Guid PluginGuid = new("0d4e7a52-9c3b-4f1e-b6a8-7e2c5d9f1b40");
 
     private readonly BaseDiagWrapperHelper<FanDiagWrapper> _wrapper = new();
@@ -61,15 +65,15 @@ internal class FanDiagnostic : BaseDiagnostic
     {
         var results = new List<DiagnosticsDatatypeItem<FanDiagnosticResult>>();
         var testCase = (int)(FanDiagnosticType)arguments.DiagnosticType;
-        foreach (var (itemId, isTesting, _) in GetDeviceStatus(FanDiagnosticResult.Id, itemIds, progress, "Fan test", "FanTest"))
+        foreach (var (itemId, isTesting, _) in GetDeviceStatus(FanDiagnosticResult.Id, itemIds, progress, TestName, TestKey))
         {
             if (!isTesting)
             {
-                SendNoDeviceProgressUpdate(progress, "Fan test", "FanTest", itemId);
+                SendNoDeviceProgressUpdate(progress, TestName, TestKey, itemId);
                 continue;
             }
 
-            var update = new ProgressUpdate { StartTime = Timestamp.FromDateTimeOffset(DateTimeOffset.UtcNow), TestName = "Fan test", TestKey = "FanTest", DeviceId = itemId, OverallProgress = 100 };
+            var update = new ProgressUpdate { StartTime = Timestamp.FromDateTimeOffset(DateTimeOffset.UtcNow), TestName = TestName, TestKey = TestKey, DeviceId = itemId, OverallProgress = 100 };
             await Task.Run(() => _wrapper.Run(testCase, itemId), cancellationToken);
             ProcessDiagnosticResult(testCase, _wrapper, update, cancellationToken);
             progress.Report(update);

@@ -30,6 +30,15 @@ namespace Torritix.GalveVex.Common.Tests
             public string TestResults = "results of the field";
         }
 
+        public class CallbackWrapper
+        {
+            public bool RunTest(int testCase, string itemId, RunTestCallback callback)
+            {
+                callback(new CallbackData { TestName = $"test {testCase}", PercentageComplete = 100 });
+                return itemId == "FAN_0";
+            }
+        }
+
         public class ResultsFieldWrapper
         {
             public string TestResults = "results of the field";
@@ -51,6 +60,8 @@ namespace Torritix.GalveVex.Common.Tests
             Assert.Equal(new[] { 1, 2 }, helper.GetSubTestIDs("1", "FAN_0"));
             Assert.Equal("FAN_1", helper.RunSubTest(2, "FAN_1", reports.Add).Item1);
             Assert.Equal("sub-test 2", Assert.Single(reports).TestName);
+            Assert.True(new BaseDiagWrapperHelper<CallbackWrapper>().Run(3, "FAN_0", reports.Add));
+            Assert.Equal("test 3", reports[1].TestName);
             Assert.Equal("results of the method", helper.GetResultsString());
             Assert.Equal("results of the field", new BaseDiagWrapperHelper<ResultsFieldWrapper>().GetResultsString());
         }

@@ -171,8 +171,8 @@ namespace Torritix.GalveVex.Common.Utilities.Helpers
             }
 
             // The same RunTest method is called here as in the other overload, but its result is
-            // unboxed as bool, and the callback is never passed to the wrapper.
-            return (bool)_runTest.Invoke(_wrapper, new object[] { testCase, itemId });
+            // unboxed as bool, and the callback is passed to the wrapper.
+            return (bool)_runTest.Invoke(_wrapper, new object[] { testCase, itemId, RunTestcb });
         }
 
         /// <exception cref="System.NotImplementedException"></exception>
@@ -229,7 +229,7 @@ namespace Torritix.GalveVex.Common.Utilities.Helpers
                 throw new NotImplementedException();
             }
 
-            // Unlike Run, the callback is forwarded, so RunSubTest on the wrapper has to take
+            // As in Run, the callback is forwarded, so RunSubTest on the wrapper has to take
             // three parameters in this order.
             return (Tuple<string, string, List<string>>)_runSubTest.Invoke(_wrapper, new object[] { testCase, itemId, RunTestcb });
         }

@@ -2,15 +2,41 @@ using Torritix.Client.Framework.Common.Annotations;
 using Torritix.GalveVex.Common.PluginInterfaces.Instrumentation;
 using Torritix.GalveVex.Common.Utilities.Extensions;
 using Torritix.GalveVex.DiagnosticResults;
+using Torritix.GalveVex.Metadata;
+using Torritix.GalveVex.Sdk.Common;
+using Torritix.GalveVex.Sdk.Common.Identifiers;
 using Torritix.GalveVex.Sdk.Exceptions;
+using Torritix.GalveVex.Sdk.Metadata;
 
 namespace Torritix.GalveVex.Common.Tests
 {
+    /// <summary>
+    /// Its metadata declares no argument type.
+    /// </summary>
+    public sealed partial class DiskCheckResult : IMetadataProvider<IDiagnosticDatatypeMetadata>
+    {
+        public static readonly Guid Id = new("9b2e4c61-0d7a-4f38-b5e1-6a3c8d2f7e90");
+
+        public IDiagnosticDatatypeMetadata Metadata => new DiagnosticDatatypeMetadata
+        {
+            Name = nameof(DiskCheckResult), DatatypeId = new DatatypeId(Id), Version = new Version(1, 0), CommodityType = CommodityType.Storage,
+        };
+    }
+
     /// <summary>
     /// J1 and J2: a host registers a plugin's diagnostics and runs them by id.
     /// </summary>
     public class PluginHostTests
     {
+        [Plugin("2.3.0")]
+        private class DiskPlugin : TestPlugin
+        {
+            [DiagnosticMethod]
+            private Task<List<DiagnosticsDatatypeItem<DiskCheckResult>>> RunDiskAsync(
+                List<string> itemIds, IDiagnosticArguments arguments, IProgress<ProgressUpdate> progress, CancellationToken cancellationToken) =>
+                Task.FromResult(itemIds.Select(id => new DiagnosticsDatatypeItem<DiskCheckResult>(new DiskCheckResult { Name = id }, id, DateTimeOffset.UtcNow)).ToList());
+        }
+
         [Plugin("2.2.0")]
         private class MisshapedPlugin : TestPlugin
         {
@@ -60,6 +86,8 @@ namespace Torritix.GalveVex.Common.Tests
 
             var items = await plugin.RunDiagnosticAsync(FanDiagnosticResult.Id, new List<string> { "FAN_1" }, null, null, CancellationToken.None);
             Assert.Equal("Quick", Assert.Single(items).Deserialize<FanDiagnosticResult>().ResultKey);
+            items = await new DiskPlugin().RunDiagnosticAsync(DiskCheckResult.Id, new List<string> { "DISK_0" }, null, null, CancellationToken.None);
+            Assert.Equal("DISK_0", Assert.Single(items).Deserialize<DiskCheckResult>().Name);
 
             await Assert.ThrowsAsync<ArgumentException>(() =>
                 plugin.RunDiagnosticAsync(FanDiagnosticResult.Id, null, new OtherArguments(), null, CancellationToken.None));

@@ -283,14 +283,13 @@ namespace Torritix.GalveVex.Common.Utilities.BaseClasses
                     }
                 }
 
-                this._log.Info($"{nameof(this.RunDiagnosticAsync)} for diagnostic result {diagnosticId} with diagnostic type {arguments.DiagnosticType}{(itemIDs.Any() ? $" on item id \"{string.Join(',', itemIDs)}\"" : string.Empty)}");
+                this._log.Info($"{nameof(this.RunDiagnosticAsync)} for diagnostic result {diagnosticId} with diagnostic type {arguments?.DiagnosticType}{(itemIDs.Any() ? $" on item id \"{string.Join(',', itemIDs)}\"" : string.Empty)}");
 
                 try
                 {
-                    // Registered methods always have four parameters, so the three-argument form
-                    // is used only when arguments is null.
-                    var awaitable = arguments != null ? method.Invoke(this, new object[] { itemIDs, arguments, progress, cancellationToken })
-                                                      : method.Invoke(this, new object[] { itemIDs, progress, cancellationToken });
+                    // Registered methods always have four parameters, so a null arguments is passed
+                    // as the second one.
+                    var awaitable = method.Invoke(this, new object[] { itemIDs, arguments, progress, cancellationToken });
 
                     if (awaitable == null)
                     {

@@ -1,3 +1,5 @@
+using System.Runtime.InteropServices;
+using Torritix.GalveVex.Common.Utilities.WindowsPlatform;
 using Torritix.GalveVex.DiagnosticResults;
 
 namespace Torritix.GalveVex.Common.Tests
@@ -67,6 +69,19 @@ namespace Torritix.GalveVex.Common.Tests
             File.Delete(Environment.GetEnvironmentVariable("GALVEVEX_DEVICES")!);
 
             Assert.Throws<Exception>(() => new TestPlugin().DeviceDriverErrorCheck(FanClass, "ACPI_FAN0001"));
+        }
+
+        [Fact]
+        public void RawInputDataFollowsThe64BitHeader()
+        {
+            // A native RAWINPUT of a 64-bit process: a 24-byte header, then the mouse data, whose lLastX is at 12.
+            var raw = new byte[64];
+            BitConverter.GetBytes(42).CopyTo(raw, 24 + 12);
+            var pinned = GCHandle.Alloc(raw, GCHandleType.Pinned);
+            var input = Marshal.PtrToStructure<WindowsNativeConstants.RawInput>(pinned.AddrOfPinnedObject());
+            pinned.Free();
+
+            Assert.Equal(42, input.Mouse.LastX);
         }
     }
 }

@@ -308,7 +308,7 @@ namespace Torritix.GalveVex.Common.Utilities.WindowsPlatform
             /// <summary>
             /// Pointer to extra keyboard event data.
             /// </summary>
-            public int dwExtraInfo;
+            public nint dwExtraInfo;
         }
 
         #endregion
@@ -2003,7 +2003,7 @@ namespace Torritix.GalveVex.Common.Utilities.WindowsPlatform
         }
 
         /// <summary>
-        /// RawInput.
+        /// RawInput, as laid out in a 64-bit process, whose header takes 24 bytes.
         /// </summary>
         [StructLayout(LayoutKind.Explicit)]
         public struct RawInput
@@ -2017,19 +2017,19 @@ namespace Torritix.GalveVex.Common.Utilities.WindowsPlatform
             /// <summary>
             /// Mouse.
             /// </summary>
-            [FieldOffset(16)]
+            [FieldOffset(24)]
             public RawMouse Mouse;
 
             /// <summary>
             /// Keyboard.
             /// </summary>
-            [FieldOffset(16)]
+            [FieldOffset(24)]
             public RAWKEYBOARD Keyboard;
 
             /// <summary>
             /// Hid.
             /// </summary>
-            [FieldOffset(16)]
+            [FieldOffset(24)]
             public RAWHID Hid;
         }
         #endregion

@@ -216,9 +216,8 @@ namespace Torritix.GalveVex.Common
                 else
                 {
                     myProp.DataType = subProperty.PropertyType.ToString();
-                    // Null and empty lists both end up here; an empty list becomes a single string
-                    // holding its type's name, not an empty value.
-                    myProp.Value = new List<string>() { propertyValue != null ? propertyValue.ToString() : null };
+                    // Null and empty lists both end up here; an empty list gives an empty value.
+                    myProp.Value = propertyAsList != null ? new List<string>() : new List<string>() { propertyValue != null ? propertyValue.ToString() : null };
                 }
 
                 dataProperties.Add(myProp);

@@ -591,10 +591,9 @@ namespace Torritix.GalveVex.Common.Utilities.BaseClasses
                         if (WindowsNativeMethods.SetupDiGetDeviceProperty(hDevInfo, ref devInfo, 
                             ref devProp, ref devPropType, deviceId, WindowsNativeConstants.BUFFER_SIZE, ref retPropSize, (uint)0))
                         {
-                            // The property buffer is read as UTF-16, and the whole buffer is
-                            // decoded. Contains below still works because trailing nulls do not
-                            // affect a substring match.
-                            string deviceIdString = Encoding.Unicode.GetString(deviceId);
+                            // The property buffer is read as UTF-16, up to the size the call
+                            // returned, so no text of a longer id read before stays behind it.
+                            string deviceIdString = Encoding.Unicode.GetString(deviceId, 0, (int)retPropSize);
                             // The part of itemId after its first underscore is matched against the
                             // device id. For example, "USB_VID1" matches on "VID1". A null itemId
                             // gives null, so no device matches.
@@ -618,6 +617,7 @@ namespace Torritix.GalveVex.Common.Utilities.BaseClasses
                                 {
                                     var dataErrorMsg = $"{nameof(this.DeviceDriverErrorCheck)}: CM_Get_DevNode_Status() failed.";
                                     this._log?.Error(dataErrorMsg);
+                                    WindowsNativeMethods.SetupDiDestroyDeviceInfoList(hDevInfo);
                                     throw new Exception(dataErrorMsg);
                                 }
                             }
@@ -626,6 +626,7 @@ namespace Torritix.GalveVex.Common.Utilities.BaseClasses
                         {
                             var dataErrorMsg = $"{nameof(this.DeviceDriverErrorCheck)}: SetupDiGetDeviceProperty() failed.";
                             this._log?.Error(dataErrorMsg);
+                            WindowsNativeMethods.SetupDiDestroyDeviceInfoList(hDevInfo);
                             throw new Exception(dataErrorMsg);
                         }
                     }
@@ -636,8 +637,7 @@ namespace Torritix.GalveVex.Common.Utilities.BaseClasses
                     this._log?.Error(dataErrorMsg);
                     throw new Exception(dataErrorMsg);
                 }
-                // The info list is released only on the success path. Every exception above skips
-                // this call.
+                // The info list is released here, or before each throw inside the loop above.
                 WindowsNativeMethods.SetupDiDestroyDeviceInfoList(hDevInfo);
                 return isDriverError;
             }

@@ -193,14 +193,12 @@ namespace Torritix.GalveVex.Common
 
                         foreach (var subCollectionObject in subCollectionObjectList)
                         {
-                            // This is the same object as myProp, so every item is added as a child
-                            // of this one property.
-                            var eachProperty = myProp;
-                            eachProperty.Properties ??= new List<Property>();
-                            eachProperty.Properties.Add(new Property(subCollectionObject.Name));
+                            // Every item is added as a child of this one property.
+                            myProp.Properties ??= new List<Property>();
+                            myProp.Properties.Add(new Property(subCollectionObject.Name));
                             // The child's Properties list is filled in place, giving each item one
                             // nested node named by its Name.
-                            GetProperties(subCollectionObject, eachProperty.Properties[eachProperty.Properties.Count - 1].Properties, null);
+                            GetProperties(subCollectionObject, myProp.Properties[myProp.Properties.Count - 1].Properties, null);
                         }
                     }
                     else

@@ -147,8 +147,7 @@ namespace Torritix.GalveVex.Common.Utilities.BaseClasses
                 }
                 catch (Exception e) when (e is DtpException || e is NotImplementedException)
                 {
-                    var errMsg = $"{type.Name}: Error building metadata and routing information: {e.Message}";
-                    this._log?.Error(errMsg);
+                    this._log?.Error($"{type.Name}: Error building metadata and routing information: {e.Message}");
                 }
             }
 
@@ -413,7 +412,7 @@ namespace Torritix.GalveVex.Common.Utilities.BaseClasses
             Guid deviceClass = default,
             bool checkDriver = false)
         {
-            // I just to reassign the null parameter to empty
+            // A null selection is treated as empty
             selectedItemIDs = selectedItemIDs ?? new List<string>();
 
             selectedItemIDs = selectedItemIDs.Where(itemId => !string.IsNullOrEmpty(itemId)).ToList();
@@ -460,7 +459,7 @@ namespace Torritix.GalveVex.Common.Utilities.BaseClasses
                     {
                         SendCustomProgressUpdate(
                             progress,
-                            (int)((counter * 100) / totalCount),
+                            (counter * 100) / totalCount,
                             100,
                             ResultType.CannotRun,
                             "NotSupported",
@@ -497,7 +496,7 @@ namespace Torritix.GalveVex.Common.Utilities.BaseClasses
                     {
                         // Same integer progress as above. With 2 items, the reports are 50 and
                         // then 100.
-                        this.SendNoDeviceProgressUpdate(progress, testName, testKey, itemId, (int)((count * 100) / selectedItemIDs.Count));
+                        this.SendNoDeviceProgressUpdate(progress, testName, testKey, itemId, (count * 100) / selectedItemIDs.Count);
                         count++;
                     }
                     
@@ -589,7 +588,7 @@ namespace Torritix.GalveVex.Common.Utilities.BaseClasses
                     while (WindowsNativeMethods.SetupDiEnumDeviceInfo(hDevInfo, i++, ref devInfo))
                     {
                         if (WindowsNativeMethods.SetupDiGetDeviceProperty(hDevInfo, ref devInfo, 
-                            ref devProp, ref devPropType, deviceId, WindowsNativeConstants.BUFFER_SIZE, ref retPropSize, (uint)0))
+                            ref devProp, ref devPropType, deviceId, WindowsNativeConstants.BUFFER_SIZE, ref retPropSize, 0))
                         {
                             // The property buffer is read as UTF-16, up to the size the call
                             // returned, so no text of a longer id read before stays behind it.
@@ -609,8 +608,7 @@ namespace Torritix.GalveVex.Common.Utilities.BaseClasses
                                     if(devProblemCode != WindowsNativeConstants.CR_SUCCESS)
                                     {
                                         isDriverError = true;
-                                        var dataErrorMsg = $"{nameof(this.DeviceDriverErrorCheck)} devProblemCode error code: {devProblemCode}";
-                                        this._log?.Error(dataErrorMsg);
+                                        this._log?.Error($"{nameof(this.DeviceDriverErrorCheck)} devProblemCode error code: {devProblemCode}");
                                     }
                                 }
                                 else

@@ -78,7 +78,7 @@ namespace Torritix.GalveVex.Common.Utilities.Helpers
 
             if (rc != 0)
             {
-                throw new System.ComponentModel.Win32Exception(rc, ($"failed on ${nameof(PdhAddEnglishCounter)} with path '{path}'"));
+                throw new System.ComponentModel.Win32Exception(rc, $"failed on ${nameof(PdhAddEnglishCounter)} with path '{path}'");
             }
 
             // The path is stored only so that error messages from ReadValue can name the counter.
@@ -99,7 +99,7 @@ namespace Torritix.GalveVex.Common.Utilities.Helpers
             {
                 // Rate counters need two collections before they can produce a formatted value, so
                 // the first read after a single collect can fail with an invalid-value status.
-                throw new System.ComponentModel.Win32Exception(rc, (string)$"failed on ${nameof(PdhCollectQueryData)}");
+                throw new System.ComponentModel.Win32Exception(rc, $"failed on ${nameof(PdhCollectQueryData)}");
             }
         }
 

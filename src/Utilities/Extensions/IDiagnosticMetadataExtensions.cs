@@ -7,7 +7,7 @@ using Torritix.GalveVex.Metadata;
 namespace Torritix.GalveVex.Common.Utilities.Extensions
 {
     /// <summary>
-    /// Utilities for <see cref="IDiagnosticMetadata"/>
+    /// Utilities for <see cref="IDiagnosticDatatypeMetadata"/>
     /// </summary>
     public static class IDiagnosticMetadataExtensions
     {
@@ -53,7 +53,7 @@ namespace Torritix.GalveVex.Common.Utilities.Extensions
         }
 
         /// <summary>
-        /// Gets the Guid associated with the IDiagnosticMetadata.DatatypeID
+        /// Gets the Guid associated with the IDiagnosticDatatypeMetadata.DatatypeId
         /// </summary>
         public static Guid GetDatatypeGuid(this IDiagnosticDatatypeMetadata metadata)
         {

@@ -5,7 +5,7 @@ using Torritix.GalveVex.TelemetryData;
 namespace Torritix.GalveVex.Common.Tests
 {
     /// <summary>
-    /// J11: a collected component in the common format.
+    /// A collected component in the common format.
     /// </summary>
     public class CommonFormatTests
     {

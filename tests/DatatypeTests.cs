@@ -9,7 +9,7 @@ using Torritix.GalveVex.Sdk.Exceptions;
 namespace Torritix.GalveVex.Common.Tests
 {
     /// <summary>
-    /// J12 to J14: results carried as datatype items, and the names and metadata of datatypes.
+    /// Results carried as datatype items, and the names and metadata of datatypes.
     /// </summary>
     public class DatatypeTests
     {

@@ -3,7 +3,7 @@ using Torritix.GalveVex.DiagnosticResults;
 namespace Torritix.GalveVex.Common.Tests
 {
     /// <summary>
-    /// J4 and J5: the items a plugin can test, and which of them a run tests.
+    /// The items a plugin can test, and which of them a run tests.
     /// </summary>
     public class DeviceTests
     {

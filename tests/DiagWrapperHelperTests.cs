@@ -4,7 +4,7 @@ using Torritix.GalveVex.Common.Utilities.Helpers;
 namespace Torritix.GalveVex.Common.Tests
 {
     /// <summary>
-    /// J9: a diagnostics wrapper driven by reflection.
+    /// A diagnostics wrapper driven by reflection.
     /// </summary>
     public class DiagWrapperHelperTests
     {

@@ -3,7 +3,7 @@ using Torritix.GalveVex.DiagnosticResults;
 namespace Torritix.GalveVex.Common.Tests
 {
     /// <summary>
-    /// J3: the diagnostic types that a plugin supports.
+    /// The diagnostic types that a plugin supports.
     /// </summary>
     public class DiagnosticTypeTests
     {

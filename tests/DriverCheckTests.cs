@@ -5,7 +5,7 @@ using Torritix.GalveVex.DiagnosticResults;
 namespace Torritix.GalveVex.Common.Tests
 {
     /// <summary>
-    /// J17: device driver checks over the devices that the setupapi and cfgmgr32 stand-ins list.
+    /// Device driver checks over the devices that the setupapi and cfgmgr32 stand-ins list.
     /// </summary>
     public class DriverCheckTests
     {

@@ -4,7 +4,7 @@ using Torritix.GalveVex.Common.Utilities.Helpers;
 namespace Torritix.GalveVex.Common.Tests
 {
     /// <summary>
-    /// J16: performance counters through a PDH query.
+    /// Performance counters through a PDH query.
     /// </summary>
     public class PdhTests
     {

@@ -8,7 +8,7 @@ using Torritix.GalveVex.TelemetryData;
 namespace Torritix.GalveVex.Common.Tests
 {
     /// <summary>
-    /// J18 to J21: power source, the platform's maker, known folders and logged failures.
+    /// Power source, the platform's maker, known folders and logged failures.
     /// </summary>
     public class PlatformTests
     {

@@ -24,7 +24,7 @@ namespace Torritix.GalveVex.Common.Tests
     }
 
     /// <summary>
-    /// J1 and J2: a host registers a plugin's diagnostics and runs them by id.
+    /// A host registers a plugin's diagnostics and runs them by id.
     /// </summary>
     public class PluginHostTests
     {

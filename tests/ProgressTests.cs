@@ -7,7 +7,7 @@ using Torritix.GalveVex.DiagnosticResults;
 namespace Torritix.GalveVex.Common.Tests
 {
     /// <summary>
-    /// J6 and J8: progress updates, from the plugin's reports and from a wrapper's results.
+    /// Progress updates, from the plugin's reports and from a wrapper's results.
     /// </summary>
     public class ProgressTests
     {

@@ -4,7 +4,7 @@ using Torritix.GalveVex.DiagnosticResults;
 namespace Torritix.GalveVex.Common.Tests
 {
     /// <summary>
-    /// J7: result keys and types, and the overall result of sub-tests.
+    /// Result keys and types, and the overall result of sub-tests.
     /// </summary>
     public class ResultMappingTests
     {

@@ -5,7 +5,7 @@ using Torritix.GalveVex.Metadata;
 namespace Torritix.GalveVex.Common.Tests
 {
     /// <summary>
-    /// J10: requested sub-tests sorted against what the hardware and the platform support.
+    /// Requested sub-tests sorted against what the hardware and the platform support.
     /// </summary>
     public class SubTestFilterTests
     {

@@ -5,7 +5,7 @@ using Torritix.GalveVex.Sdk.Exceptions;
 namespace Torritix.GalveVex.Common.Tests
 {
     /// <summary>
-    /// J15: a plugin's attribute and its annotated methods.
+    /// A plugin's attribute and its annotated methods.
     /// </summary>
     public class TypeExtensionsTests
     {
